@@ -7,7 +7,7 @@ namespace TelleTo.Domain
     /// </summary>
     public class ExoneracionesDTO
     {
-        public List<Exoneracion> Exoneraciones { get; set; }
+        public List<DecretoExoneracionCabecera> Exoneraciones { get; set; }
         public List<ExoneracionDetalle> LineasExoneracion { get; set; }
     }
 }

@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using TelleTo.Domain;
+using Xunit;
+
+namespace TelleTo.Tests
+{
+    /// <summary>
+    /// The customer and reference-data jobs over HTTP, on the rows of seed.sql.
+    /// </summary>
+    [Collection("Servicio")]
+    public class ClientesTests
+    {
+        private readonly ServicioFixture servicio;
+
+        public ClientesTests(ServicioFixture servicio)
+        {
+            this.servicio = servicio;
+        }
+
+        [Fact]
+        public void CustomSearchClientsFiltraAgenteActivoYTexto()
+        {
+            var todos = servicio.Leer<List<SearchClient>>("customSearchClients?searchP=&agente=7");
+            Assert.Equal(new[] { "C001", "C002" }, todos.Select(c => c.Id).OrderBy(c => c));
+            var mora = Assert.Single(servicio.Leer<List<SearchClient>>("customSearchClients?searchP=Mora&agente=7"));
+            Assert.Equal("USD", mora.Currency);
+            Assert.Equal("$", mora.CurrencySymbol);
+        }
+
+        [Fact]
+        public void GetClientbyIdDevuelveElClienteONull()
+        {
+            var cliente = servicio.Leer<ClientSync>("getClientbyId?clienteId=C001");
+            Assert.Equal("Abastecedor Lopez", cliente.Username);
+            Assert.Equal(7, cliente.Agente);
+            Assert.True(cliente.Activo);
+            Assert.Null(servicio.Leer<ClientSync>("getClientbyId?clienteId=NOEXISTE"));
+        }
+
+        [Fact]
+        public void GetActiveClientsDejaFueraInactivos()
+        {
+            var clientes = servicio.Leer<List<ClientSync>>("getActiveClients?code=7");
+            Assert.Equal(new[] { "C001", "C002" }, clientes.Select(c => c.ExternalId));
+        }
+
+        [Fact]
+        public void SyncClientsDevuelveLosCambiadosEnLaVentana()
+        {
+            var clientes = servicio.Leer<List<ClientSync>>("syncClients?code=7&seconds=3600");
+            Assert.Equal(new[] { "C001", "C003" }, clientes.Select(c => c.ExternalId));
+        }
+
+        [Fact]
+        public void ValorQueWcfNoLeeFallaSoloEsaPeticion()
+        {
+            Assert.Equal("", servicio.Pedir("syncClients?code=7&seconds=x").Item2);
+            Assert.Equal(HttpStatusCode.OK, servicio.Pedir("getUnidadesMedida").Item1);
+        }
+
+        [Fact]
+        public void GetPerfilCreditoRestaSaldosAbiertos()
+        {
+            var perfiles = servicio.Leer<List<PerfilCreditoJson>>("getPerfilCredito?agente=7", envuelto: true);
+            Assert.Equal(850000m, perfiles.Single(p => p.CustomerId == "C001").Disponible);
+            Assert.Equal(500000m, perfiles.Single(p => p.CustomerId == "C002").Disponible);
+        }
+
+        [Fact]
+        public void GetLimiteCreditoSumaFacturasAbiertas()
+        {
+            var limite = servicio.Leer<LimiteCreditoJSON>("getLimiteCredito?clienteId=C001");
+            Assert.Equal(350000m, limite.Total);
+            Assert.Equal(200000m, limite.Abonado);
+            Assert.Equal(150000m, limite.TotalPendiente);
+            Assert.Equal(850000m, limite.Disponible);
+        }
+
+        [Fact]
+        public void ObtenerTipoDeCambioDaElUltimo()
+        {
+            Assert.Equal(510.25m, servicio.Leer<decimal>("ObtenerTipoDeCambio"));
+        }
+
+        [Fact]
+        public void GetUnidadesMedidaDaTodas()
+        {
+            Assert.Equal(new[] { "Unidad", "Caja" }, servicio.Leer<List<UnidadMedida>>("getUnidadesMedida").Select(u => u.Descripcion));
+        }
+    }
+}
