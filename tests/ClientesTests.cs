@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
 using TelleTo.Domain;
 using Xunit;
 
@@ -56,8 +55,8 @@ namespace TelleTo.Tests
         [Fact]
         public void ValorQueWcfNoLeeFallaSoloEsaPeticion()
         {
-            Assert.Equal("", servicio.Pedir("syncClients?code=7&seconds=x").Item2);
-            Assert.Equal(HttpStatusCode.OK, servicio.Pedir("getUnidadesMedida").Item1);
+            Assert.Equal("", servicio.Pedir("syncClients?code=7&seconds=x"));
+            Assert.NotEmpty(servicio.Pedir("getUnidadesMedida"));
         }
 
         [Fact]

@@ -5,7 +5,6 @@ using System.Net.Sockets;
 using System.Runtime.Serialization.Json;
 using System.ServiceModel.Web;
 using System.Text;
-using Xunit;
 
 namespace TelleTo.Tests
 {
@@ -32,43 +31,24 @@ namespace TelleTo.Tests
         }
 
         /// <summary>
-        /// The status code and body of a request to the service.
+        /// The body of a GET, or of a POST when cuerpo is given; a status other than 200 throws.
         /// </summary>
-        public Tuple<HttpStatusCode, string> Pedir(string ruta, string cuerpo = null)
+        public string Pedir(string ruta, string cuerpo = null)
         {
-            var peticion = (HttpWebRequest)WebRequest.Create(direccion + ruta);
-            if (cuerpo != null)
+            using (var cliente = new WebClient { Encoding = Encoding.UTF8 })
             {
-                peticion.Method = "POST";
-                peticion.ContentType = "application/json";
-                var bytes = Encoding.UTF8.GetBytes(cuerpo);
-                peticion.GetRequestStream().Write(bytes, 0, bytes.Length);
-            }
-            HttpWebResponse respuesta;
-            try
-            {
-                respuesta = (HttpWebResponse)peticion.GetResponse();
-            }
-            catch (WebException e) when (e.Response != null)
-            {
-                respuesta = (HttpWebResponse)e.Response;
-            }
-            using (respuesta)
-            using (var lector = new StreamReader(respuesta.GetResponseStream()))
-            {
-                return Tuple.Create(respuesta.StatusCode, lector.ReadToEnd());
+                cliente.Headers[HttpRequestHeader.ContentType] = "application/json";
+                return cuerpo == null ? cliente.DownloadString(direccion + ruta) : cliente.UploadString(direccion + ruta, cuerpo);
             }
         }
 
         /// <summary>
-        /// The JSON reply of a GET or POST, read as T; envuelto takes it out of the object that
-        /// the Wrapped body style puts it in.
+        /// The JSON reply read as T; envuelto takes it out of the object that the Wrapped body
+        /// style puts it in.
         /// </summary>
         public T Leer<T>(string ruta, string cuerpo = null, bool envuelto = false)
         {
-            var respuesta = Pedir(ruta, cuerpo);
-            Assert.Equal(HttpStatusCode.OK, respuesta.Item1);
-            var json = respuesta.Item2;
+            var json = Pedir(ruta, cuerpo);
             if (envuelto)
             {
                 json = json.Substring(json.IndexOf(':') + 1, json.Length - json.IndexOf(':') - 2);

@@ -10,3 +10,16 @@ INSERT INTO Factura (Codigo, Cliente, Fecha, Total, Saldo) VALUES
     ('F002', 'C001', NOW() - INTERVAL 5 DAY, 50000, 50000),
     ('F003', 'C001', NOW() - INTERVAL 90 DAY, 20000, 0);
 INSERT INTO UnidadMedida VALUES (1, 'Unidad'), (2, 'Caja');
+INSERT INTO Articulo (Codigo, Nombre, CodigoBarras, Cantidad, PrecioCosto, PrecioActual, PrecioAnterior, Exento, Impuesto, idPresentacion, IdGrupo, Activo, FechaModificacion) VALUES
+    ('A001', 'Arroz 1kg', '7501001', 100, 700, 1000, 950, 0, 13, 1, 'G1', 1, NOW()),
+    ('A002', 'Frijol 1kg', '7501002', 50, 1500, 2000, 2000, 0, 13, 2, 'G2', 1, NOW() - INTERVAL 10 DAY),
+    ('A003', 'Sal 500g', '7501003', 20, 200, 300, 300, 1, 0, 1, 'G1', 1, NOW() - INTERVAL 10 DAY),
+    ('A004', 'Arroz descontinuado', '7501004', 0, 700, 900, 900, 0, 13, 1, 'G1', 0, NOW() - INTERVAL 10 DAY);
+INSERT INTO Precio VALUES ('A001', '1', 1000), ('A001', '2', 1100), ('A002', '1', 2000), ('A002', '2', 2100), ('A003', '1', 300), ('A004', '1', 900);
+INSERT INTO DescuentoClienteGrupoProd VALUES ('C001', 'G1', 10);
+INSERT INTO DescuentoEspecial VALUES ('C001', 'A002', 7.5);
+INSERT INTO DecretoExoneracionCabecera VALUES
+    ('E001', 'C001', 13, 0, 1, NOW() - INTERVAL 1 MONTH, NOW() + INTERVAL 1 YEAR),
+    ('E002', 'C002', 13, 1, 1, NOW() - INTERVAL 1 YEAR, NOW() - INTERVAL 1 DAY);
+INSERT INTO DecretoDetalleProducto VALUES ('E001', 'A001', 13, NOW(), NULL);
+INSERT INTO ImagenArticulo VALUES ('A001', 'a001-1.jpg', 'Frente', 'jpg', 'http://imagenes.local/a001-1.jpg'), ('A001', 'a001-2.jpg', 'Reverso', 'jpg', 'http://imagenes.local/a001-2.jpg');

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using TelleTo.Domain;
 
 namespace TelleTo
@@ -10,6 +11,15 @@ namespace TelleTo
     public class LorlenoAPI : ILorlenoAPI
     {
         private const string SelectClientSync = "SELECT c.Codigo AS ExternalId, c.Nombre AS Username, c.Email, c.Direccion, c.LimiteCredito, c.Descuento, c.Transporte, c.Comision, c.Agente, c.NombreFantasia, c.Telefono, c.Plazo, c.NivelPrecio, c.Agentes, c.Activo FROM Cliente c ";
+
+        private const string SelectProductos = "SELECT a.Codigo AS Sku, a.Cantidad AS Qty, a.Nombre AS Name, a.Exento, a.idPresentacion, a.IdGrupo AS idGrupo, a.Impuesto FROM Articulo a WHERE a.Activo = 1 ";
+
+        private const string SelectProductosNivel = "SELECT a.Codigo AS Sku, a.Cantidad AS Qty, a.Nombre AS Name, p.Precio AS Price, a.Exento, a.idPresentacion, a.IdGrupo AS idGrupo, a.Impuesto FROM Articulo a JOIN Precio p ON p.Articulo = a.Codigo AND p.NivelPrecio = @nivel WHERE a.Activo = 1 ";
+
+        /// <summary>
+        /// {0} is the expression for PrecioActual.
+        /// </summary>
+        private const string SelectProductosSync = "SELECT a.Codigo, a.Cantidad, a.Nombre, a.PrecioCosto, {0} AS PrecioActual, a.PrecioAnterior, a.Exento, a.OrdenMinima, a.CodigoBarras, a.CantidadMinDesc, a.DescuentoCantidad, a.idPresentacion FROM Articulo a ";
 
         public List<SearchClient> customSearchClients(string searchP, int agente)
         {
@@ -57,32 +67,34 @@ namespace TelleTo
 
         public List<Productos> customSearch(string searchP, string nivelPrecio)
         {
-            throw new NotImplementedException();
+            return Consultar(db => db.Lista<Productos>(SelectProductosNivel + "AND (a.Codigo LIKE @patron OR a.Nombre LIKE @patron OR a.CodigoBarras LIKE @patron) ORDER BY a.Nombre",
+                "@nivel", nivelPrecio, "@patron", "%" + searchP + "%"));
         }
 
         public List<ProductosSync> getProductChanges(DateTime fecha)
         {
-            throw new NotImplementedException();
+            return Consultar(db => db.Lista<ProductosSync>(string.Format(SelectProductosSync, "a.PrecioActual") + "WHERE a.FechaModificacion >= @fecha ORDER BY a.Codigo", "@fecha", fecha));
         }
 
         public ProductosSync getProduct(string artcode)
         {
-            throw new NotImplementedException();
+            return Consultar(db => db.Uno<ProductosSync>(string.Format(SelectProductosSync, "a.PrecioActual") + "WHERE a.Codigo = @sku", "@sku", artcode));
         }
 
         public int? disponible(string artcode)
         {
-            throw new NotImplementedException();
+            var cantidad = Consultar(db => db.Escalar("SELECT Cantidad FROM Articulo WHERE Codigo = @sku", "@sku", artcode));
+            return cantidad == null ? (int?)null : Convert.ToInt32(cantidad);
         }
 
         public string actualizaCantAct(int cantidad, string tipo, string artcod)
         {
-            throw new NotImplementedException();
+            return CambiarExistencia("Cantidad", cantidad, tipo, artcod);
         }
 
         public string inventario(int cantidad, string tipo, string artcod)
         {
-            throw new NotImplementedException();
+            return CambiarExistencia("Inventario", cantidad, tipo, artcod);
         }
 
         public string insertaPedido(string json)
@@ -107,7 +119,7 @@ namespace TelleTo
 
         public List<ProductosSync> getActiveCatalog(string code)
         {
-            throw new NotImplementedException();
+            return Consultar(db => db.Lista<ProductosSync>(string.Format(SelectProductosSync, "p.Precio") + "JOIN Precio p ON p.Articulo = a.Codigo AND p.NivelPrecio = @nivel WHERE a.Activo = 1 ORDER BY a.Codigo", "@nivel", code));
         }
 
         public List<ProductHistory> getProductHistory(string clienteId, string artcode)
@@ -127,22 +139,36 @@ namespace TelleTo
 
         public ImagesResponse getProductImages(string sku, string imagesOnDevice)
         {
-            throw new NotImplementedException();
+            try
+            {
+                var imagenes = Consultar(db => db.Lista<ImageJSON>("SELECT PictureUrl, Name, Title, Extension FROM ImagenArticulo WHERE IdArticulo = @sku ORDER BY Name", "@sku", sku));
+                var enDispositivo = (imagesOnDevice ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()).ToList();
+                return new ImagesResponse
+                {
+                    success = true,
+                    data = imagenes.Where(i => !enDispositivo.Contains(i.Name)).ToList(),
+                    extraImagesOnDevice = string.Join(",", enDispositivo.Where(n => !imagenes.Any(i => i.Name == n)))
+                };
+            }
+            catch (Exception e)
+            {
+                return new ImagesResponse { success = false, errorMessage = e.Message };
+            }
         }
 
         public List<Productos> getOfflineCatalog(string code)
         {
-            throw new NotImplementedException();
+            return Consultar(db => db.Lista<Productos>(SelectProductosNivel + "ORDER BY a.Codigo", "@nivel", code));
         }
 
         public List<Productos> getFullCatalogPricesByCustomer(string customerExternalId)
         {
-            throw new NotImplementedException();
+            return Consultar(db => Preciar(db, customerExternalId, db.Lista<Productos>(SelectProductos + "ORDER BY a.Codigo")));
         }
 
         public Productos getPrecioArticulo(string sku, string externalId)
         {
-            throw new NotImplementedException();
+            return Consultar(db => Preciar(db, externalId, db.Lista<Productos>(SelectProductos + "AND a.Codigo = @sku", "@sku", sku))).FirstOrDefault();
         }
 
         public FacturasVencidasCheckJSON checkFacturasVencidas(string clienteId)
@@ -167,7 +193,8 @@ namespace TelleTo
 
         public DescuentosPorProducto getDescuentoEspecial(string clienteId, string sku)
         {
-            throw new NotImplementedException();
+            return Consultar(db => db.Uno<DescuentosPorProducto>("SELECT s.IdArticulo AS id, s.Descuento AS descuento, c.Descuento AS descuentoMaestroAsignado FROM Cliente c JOIN DescuentoEspecial s ON s.IdCliente = c.Codigo AND s.IdArticulo = @sku WHERE c.Codigo = @cliente",
+                "@cliente", clienteId, "@sku", sku));
         }
 
         public ComprasDTO getCompras(DateTime fecha)
@@ -183,6 +210,54 @@ namespace TelleTo
         public bool checkCompraInternacionalStatus(string factura)
         {
             throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// The price of a product at the customer's price level, the discount of its group for
+        /// the customer or else the customer's own, and its tax less the exemption in force for
+        /// the customer on it; null when the customer, the product or its price is missing.
+        /// </summary>
+        private static ProductIVA PrecioCliente(BaseDatos db, string cliente, string sku)
+        {
+            return db.Uno<ProductIVA>("SELECT p.Precio, COALESCE(g.Descuento, c.Descuento) AS Descuento, a.Impuesto - COALESCE((SELECT MAX(CASE WHEN e.TodosArticulos = 1 THEN e.PorcentageGeneralExo ELSE d.PorcentageGeneralExo END) FROM DecretoExoneracionCabecera e LEFT JOIN DecretoDetalleProducto d ON d.IdExoneracion = e.IdExoneracion AND d.IdArticulo = a.Codigo WHERE e.IdCliente = c.Codigo AND (e.TieneVigencia = 0 OR @hoy BETWEEN e.FechaEmisionExo AND e.FechaVence)), 0) AS Impuesto, a.IdGrupo "
+                + "FROM Articulo a JOIN Cliente c ON c.Codigo = @cliente JOIN Precio p ON p.Articulo = a.Codigo AND p.NivelPrecio = c.NivelPrecio LEFT JOIN DescuentoClienteGrupoProd g ON g.IdCliente = c.Codigo AND g.IdGrupo = a.IdGrupo WHERE a.Codigo = @sku",
+                "@cliente", cliente, "@sku", sku, "@hoy", DateTime.Now);
+        }
+
+        /// <summary>
+        /// The products that have a price for the customer, each priced through PrecioCliente.
+        /// </summary>
+        private static List<Productos> Preciar(BaseDatos db, string cliente, List<Productos> productos)
+        {
+            var precios = new List<Productos>();
+            foreach (var producto in productos)
+            {
+                var iva = PrecioCliente(db, cliente, producto.Sku);
+                if (iva != null)
+                {
+                    producto.Price = iva.Precio;
+                    producto.Descuento = iva.Descuento;
+                    producto.Impuesto = iva.Impuesto;
+                    producto.idGrupo = iva.IdGrupo;
+                    precios.Add(producto);
+                }
+            }
+            return precios;
+        }
+
+        /// <summary>
+        /// Adds cantidad to a stock column of the product when tipo is "suma", takes it away when
+        /// it is "resta", and says what was done.
+        /// </summary>
+        private static string CambiarExistencia(string columna, int cantidad, string tipo, string artcod)
+        {
+            var signo = tipo == "suma" ? 1 : tipo == "resta" ? -1 : 0;
+            if (signo == 0)
+            {
+                return "Tipo desconocido: " + tipo;
+            }
+            var filas = Consultar(db => db.Ejecutar("UPDATE Articulo SET " + columna + " = " + columna + " + @cambio WHERE Codigo = @sku", "@cambio", signo * cantidad, "@sku", artcod));
+            return filas == 0 ? "Articulo no existe: " + artcod : columna + " de " + artcod + " cambiada en " + signo * cantidad;
         }
 
         /// <summary>
