@@ -8,22 +8,14 @@ namespace TelleTo.Tests
     /// <summary>
     /// The customer and reference-data jobs over HTTP, on the rows of seed.sql.
     /// </summary>
-    [Collection("Servicio")]
     public class ClientesTests
     {
-        private readonly ServicioFixture servicio;
-
-        public ClientesTests(ServicioFixture servicio)
-        {
-            this.servicio = servicio;
-        }
-
         [Fact]
         public void CustomSearchClientsFiltraAgenteActivoYTexto()
         {
-            var todos = servicio.Leer<List<SearchClient>>("customSearchClients?searchP=&agente=7");
+            var todos = Servicio.Leer<List<SearchClient>>("customSearchClients?searchP=&agente=7");
             Assert.Equal(new[] { "C001", "C002" }, todos.Select(c => c.Id).OrderBy(c => c));
-            var mora = Assert.Single(servicio.Leer<List<SearchClient>>("customSearchClients?searchP=Mora&agente=7"));
+            var mora = Assert.Single(Servicio.Leer<List<SearchClient>>("customSearchClients?searchP=Mora&agente=7"));
             Assert.Equal("USD", mora.Currency);
             Assert.Equal("$", mora.CurrencySymbol);
         }
@@ -31,46 +23,46 @@ namespace TelleTo.Tests
         [Fact]
         public void GetClientbyIdDevuelveElClienteONull()
         {
-            var cliente = servicio.Leer<ClientSync>("getClientbyId?clienteId=C001");
+            var cliente = Servicio.Leer<ClientSync>("getClientbyId?clienteId=C001");
             Assert.Equal("Abastecedor Lopez", cliente.Username);
             Assert.Equal(7, cliente.Agente);
             Assert.True(cliente.Activo);
-            Assert.Null(servicio.Leer<ClientSync>("getClientbyId?clienteId=NOEXISTE"));
+            Assert.Null(Servicio.Leer<ClientSync>("getClientbyId?clienteId=NOEXISTE"));
         }
 
         [Fact]
         public void GetActiveClientsDejaFueraInactivos()
         {
-            var clientes = servicio.Leer<List<ClientSync>>("getActiveClients?code=7");
+            var clientes = Servicio.Leer<List<ClientSync>>("getActiveClients?code=7");
             Assert.Equal(new[] { "C001", "C002" }, clientes.Select(c => c.ExternalId));
         }
 
         [Fact]
         public void SyncClientsDevuelveLosCambiadosEnLaVentana()
         {
-            var clientes = servicio.Leer<List<ClientSync>>("syncClients?code=7&seconds=3600");
+            var clientes = Servicio.Leer<List<ClientSync>>("syncClients?code=7&seconds=3600");
             Assert.Equal(new[] { "C001", "C003" }, clientes.Select(c => c.ExternalId));
         }
 
         [Fact]
         public void ValorQueWcfNoLeeFallaSoloEsaPeticion()
         {
-            Assert.Equal("", servicio.Pedir("syncClients?code=7&seconds=x"));
-            Assert.NotEmpty(servicio.Pedir("getUnidadesMedida"));
+            Assert.Equal("", Servicio.Pedir("syncClients?code=7&seconds=x"));
+            Assert.NotEmpty(Servicio.Pedir("getUnidadesMedida"));
         }
 
         [Fact]
         public void GetPerfilCreditoRestaSaldosAbiertos()
         {
-            var perfiles = servicio.Leer<List<PerfilCreditoJson>>("getPerfilCredito?agente=7", envuelto: true);
+            var perfiles = Servicio.Leer<List<PerfilCreditoJson>>("getPerfilCredito?agente=7", envuelto: true);
             Assert.Equal(850000m, perfiles.Single(p => p.CustomerId == "C001").Disponible);
-            Assert.Equal(500000m, perfiles.Single(p => p.CustomerId == "C002").Disponible);
+            Assert.Equal(449500m, perfiles.Single(p => p.CustomerId == "C002").Disponible);
         }
 
         [Fact]
         public void GetLimiteCreditoSumaFacturasAbiertas()
         {
-            var limite = servicio.Leer<LimiteCreditoJSON>("getLimiteCredito?clienteId=C001");
+            var limite = Servicio.Leer<LimiteCreditoJSON>("getLimiteCredito?clienteId=C001");
             Assert.Equal(350000m, limite.Total);
             Assert.Equal(200000m, limite.Abonado);
             Assert.Equal(150000m, limite.TotalPendiente);
@@ -80,13 +72,13 @@ namespace TelleTo.Tests
         [Fact]
         public void ObtenerTipoDeCambioDaElUltimo()
         {
-            Assert.Equal(510.25m, servicio.Leer<decimal>("ObtenerTipoDeCambio"));
+            Assert.Equal(510.25m, Servicio.Leer<decimal>("ObtenerTipoDeCambio"));
         }
 
         [Fact]
         public void GetUnidadesMedidaDaTodas()
         {
-            Assert.Equal(new[] { "Unidad", "Caja" }, servicio.Leer<List<UnidadMedida>>("getUnidadesMedida").Select(u => u.Descripcion));
+            Assert.Equal(new[] { "Unidad", "Caja" }, Servicio.Leer<List<UnidadMedida>>("getUnidadesMedida").Select(u => u.Descripcion));
         }
     }
 }

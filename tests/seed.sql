@@ -23,3 +23,13 @@ INSERT INTO DecretoExoneracionCabecera VALUES
     ('E002', 'C002', 13, 1, 1, NOW() - INTERVAL 1 YEAR, NOW() - INTERVAL 1 DAY);
 INSERT INTO DecretoDetalleProducto VALUES ('E001', 'A001', 13, NOW(), NULL);
 INSERT INTO ImagenArticulo VALUES ('A001', 'a001-1.jpg', 'Frente', 'jpg', 'http://imagenes.local/a001-1.jpg'), ('A001', 'a001-2.jpg', 'Reverso', 'jpg', 'http://imagenes.local/a001-2.jpg');
+UPDATE Cliente SET Empleado = 1 WHERE Codigo = 'C004';
+INSERT INTO Factura (Codigo, Cliente, Fecha, Total, Saldo, Moneda, TipoCambio) VALUES
+    ('F004', 'C002', NOW() - INTERVAL 3 DAY, 100, 100, 'USD', 505),
+    ('F005', 'C004', NOW() - INTERVAL 1 DAY, 9000, 9000, 'CRC', 1);
+INSERT INTO LineaFactura VALUES
+    ('F001', 1, 'A001', 'Arroz 1kg', 10, 1000, 10000, 0),
+    ('F001', 2, 'A002', 'Frijol 1kg', 30, 2000, 60000, 0),
+    ('F003', 1, 'A001', 'Arroz 1kg', 5, 900, 4500, 0);
+INSERT INTO Pedido VALUES (100, NOW() - INTERVAL 1 DAY, 510.25, 30, 0, 'C001', NULL, 7, NULL, NULL, 0, 0, 'APP-100', NULL, NULL, NULL, 0, 0, 0, 900, 117);
+INSERT INTO PedidoLinea VALUES (100, 1, 'A001', 'Arroz 1kg', 1, 0, 0, 0, 900, 0, 900, 117, 1017, 510.25, 0);

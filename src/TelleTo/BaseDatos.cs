@@ -96,6 +96,29 @@ namespace TelleTo
             }
         }
 
+        /// <summary>
+        /// Inserts one row into tabla, with a column for each string or value property of the
+        /// objects, named as the property.
+        /// </summary>
+        public int Insertar(string tabla, params object[] objetos)
+        {
+            var columnas = new List<string>();
+            var parametros = new List<object>();
+            foreach (var objeto in objetos)
+            {
+                foreach (var propiedad in objeto.GetType().GetProperties())
+                {
+                    if (propiedad.PropertyType.IsValueType || propiedad.PropertyType == typeof(string))
+                    {
+                        columnas.Add(propiedad.Name);
+                        parametros.Add("@" + propiedad.Name);
+                        parametros.Add(propiedad.GetValue(objeto));
+                    }
+                }
+            }
+            return Ejecutar("INSERT INTO " + tabla + " (" + string.Join(", ", columnas) + ") VALUES (@" + string.Join(", @", columnas) + ")", parametros.ToArray());
+        }
+
         public void Dispose()
         {
             transaccion?.Dispose();

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Json;
+using System.Text;
 using TelleTo.Domain;
 
 namespace TelleTo
@@ -12,7 +15,7 @@ namespace TelleTo
     {
         private const string SelectClientSync = "SELECT c.Codigo AS ExternalId, c.Nombre AS Username, c.Email, c.Direccion, c.LimiteCredito, c.Descuento, c.Transporte, c.Comision, c.Agente, c.NombreFantasia, c.Telefono, c.Plazo, c.NivelPrecio, c.Agentes, c.Activo FROM Cliente c ";
 
-        private const string SelectProductos = "SELECT a.Codigo AS Sku, a.Cantidad AS Qty, a.Nombre AS Name, a.Exento, a.idPresentacion, a.IdGrupo AS idGrupo, a.Impuesto FROM Articulo a WHERE a.Activo = 1 ";
+        private const string SelectProductos = "SELECT a.Codigo AS Sku, a.Cantidad AS Qty, a.Nombre AS Name, a.Exento, a.idPresentacion FROM Articulo a ";
 
         private const string SelectProductosNivel = "SELECT a.Codigo AS Sku, a.Cantidad AS Qty, a.Nombre AS Name, p.Precio AS Price, a.Exento, a.idPresentacion, a.IdGrupo AS idGrupo, a.Impuesto FROM Articulo a JOIN Precio p ON p.Articulo = a.Codigo AND p.NivelPrecio = @nivel WHERE a.Activo = 1 ";
 
@@ -45,13 +48,13 @@ namespace TelleTo
 
         public List<PerfilCreditoJson> getPerfilCredito(string agente)
         {
-            return Consultar(db => db.Lista<PerfilCreditoJson>("SELECT c.Codigo AS CustomerId, c.LimiteCredito, c.LimiteCredito - COALESCE((SELECT SUM(f.Saldo) FROM Factura f WHERE f.Cliente = c.Codigo AND f.Saldo > 0), 0) AS Disponible, c.Plazo, c.Descuento, c.Comision, c.Agente FROM Cliente c WHERE c.Agente = @agente ORDER BY c.Codigo",
+            return Consultar(db => db.Lista<PerfilCreditoJson>("SELECT c.Codigo AS CustomerId, c.LimiteCredito, c.LimiteCredito - COALESCE((SELECT SUM(f.Saldo * f.TipoCambio) FROM Factura f WHERE f.Cliente = c.Codigo AND f.Saldo > 0), 0) AS Disponible, c.Plazo, c.Descuento, c.Comision, c.Agente FROM Cliente c WHERE c.Agente = @agente ORDER BY c.Codigo",
                 "@agente", agente));
         }
 
         public LimiteCreditoJSON getLimiteCredito(string clienteId)
         {
-            return Consultar(db => db.Uno<LimiteCreditoJSON>("SELECT c.Codigo AS Cliente, COALESCE(SUM(f.Total), 0) AS Total, COALESCE(SUM(f.Total - f.Saldo), 0) AS Abonado, COALESCE(SUM(f.Saldo), 0) AS TotalPendiente, c.LimiteCredito AS Limite, c.LimiteCredito - COALESCE(SUM(f.Saldo), 0) AS Disponible FROM Cliente c LEFT JOIN Factura f ON f.Cliente = c.Codigo AND f.Saldo > 0 WHERE c.Codigo = @cliente GROUP BY c.Codigo, c.LimiteCredito",
+            return Consultar(db => db.Uno<LimiteCreditoJSON>("SELECT c.Codigo AS Cliente, COALESCE(SUM(f.Total * f.TipoCambio), 0) AS Total, COALESCE(SUM((f.Total - f.Saldo) * f.TipoCambio), 0) AS Abonado, COALESCE(SUM(f.Saldo * f.TipoCambio), 0) AS TotalPendiente, c.LimiteCredito AS Limite, c.LimiteCredito - COALESCE(SUM(f.Saldo * f.TipoCambio), 0) AS Disponible FROM Cliente c LEFT JOIN Factura f ON f.Cliente = c.Codigo AND f.Saldo > 0 WHERE c.Codigo = @cliente GROUP BY c.Codigo, c.LimiteCredito",
                 "@cliente", clienteId));
         }
 
@@ -99,22 +102,65 @@ namespace TelleTo
 
         public string insertaPedido(string json)
         {
-            throw new NotImplementedException();
+            Pedido pedido;
+            using (var flujo = new MemoryStream(Encoding.UTF8.GetBytes(json)))
+            {
+                pedido = (Pedido)new DataContractJsonSerializer(typeof(Pedido)).ReadObject(flujo);
+            }
+            var tipoCambio = ObtenerTipoDeCambio();
+            using (var db = new BaseDatos())
+            {
+                var cliente = db.Uno<ClienteCompletoDTO>("SELECT Plazo, IdZona FROM Cliente WHERE Codigo = @cliente", "@cliente", pedido.cliCod);
+                if (cliente == null)
+                {
+                    return "Cliente no existe: " + pedido.cliCod;
+                }
+                db.Iniciar();
+                var cabecera = new CabeceraPedidoLorleno { Documento = Convert.ToString(db.Escalar("SELECT COALESCE(MAX(Documento), 0) + 1 FROM Pedido")) };
+                foreach (var linea in pedido.lineas)
+                {
+                    var iva = PrecioCliente(db, pedido.cliCod, linea.artCod);
+                    if (iva == null)
+                    {
+                        return "Articulo sin precio para el cliente: " + linea.artCod;
+                    }
+                    var bruto = iva.Precio * linea.cantidad;
+                    var detalle = new LineaPedidoDTO { Documento = cabecera.Documento, IdItem = linea.numeroLinea, IdArticulo = linea.artCod, NombreArticulo = linea.nombre, CantPedida = linea.cantidad, PrecioLista = iva.Precio, Descuento = bruto * iva.Descuento / 100, TipoCambio = tipoCambio, EXENTO = iva.Impuesto == 0 };
+                    detalle.Subtotal = bruto - detalle.Descuento;
+                    detalle.ImpVenta = detalle.Subtotal * iva.Impuesto / 100;
+                    detalle.Total = detalle.Subtotal + detalle.ImpVenta;
+                    if (detalle.EXENTO)
+                    {
+                        cabecera.MontoExento += bruto;
+                        cabecera.DescuentoExento += detalle.Descuento;
+                    }
+                    else
+                    {
+                        cabecera.MontoGravado += bruto;
+                        cabecera.DescuentoGravado += detalle.Descuento;
+                    }
+                    cabecera.ImpVenta += detalle.ImpVenta;
+                    db.Insertar("PedidoLinea", detalle);
+                }
+                db.Insertar("Pedido", pedido, cabecera, new { Fecha = DateTime.Now, TipoCambio = tipoCambio, cliente.Plazo, cliente.IdZona });
+                db.Confirmar();
+                return cabecera.Documento;
+            }
         }
 
         public List<FacturasEstadoCuenta> getFacturas(string clienteId)
         {
-            throw new NotImplementedException();
+            return Facturas("AND c.Codigo = @filtro", clienteId);
         }
 
         public List<FacturasEstadoCuenta> getFacturasActivas(string agente)
         {
-            throw new NotImplementedException();
+            return Facturas("AND c.Agente = @filtro", agente);
         }
 
         public List<LineaFactura> getLineasFactura(string codigoFac)
         {
-            throw new NotImplementedException();
+            return Consultar(db => db.Lista<LineaFactura>("SELECT Id, Cantidad, Descripcion, PrecioUnit, TotalLinea, Exento, Sku FROM LineaFactura WHERE Factura = @factura ORDER BY Id", "@factura", codigoFac));
         }
 
         public List<ProductosSync> getActiveCatalog(string code)
@@ -124,17 +170,19 @@ namespace TelleTo
 
         public List<ProductHistory> getProductHistory(string clienteId, string artcode)
         {
-            throw new NotImplementedException();
+            return Consultar(db => db.Lista<ProductHistory>("SELECT f.Fecha AS FechaFact, f.Codigo AS CodigoFact, l.Sku, l.Descripcion, l.Cantidad, l.PrecioUnit FROM LineaFactura l JOIN Factura f ON f.Codigo = l.Factura WHERE f.Cliente = @cliente AND l.Sku = @sku ORDER BY f.Fecha DESC",
+                "@cliente", clienteId, "@sku", artcode));
         }
 
         public List<Productos> getBestSellers(string clienteId)
         {
-            throw new NotImplementedException();
+            return Consultar(db => Preciar(db, clienteId, db.Lista<Productos>(SelectProductos + "JOIN (SELECT l.Sku, SUM(l.Cantidad) AS Vendido FROM LineaFactura l JOIN Factura f ON f.Codigo = l.Factura WHERE f.Cliente = @cliente GROUP BY l.Sku) v ON v.Sku = a.Codigo WHERE a.Activo = 1 ORDER BY v.Vendido DESC",
+                "@cliente", clienteId)));
         }
 
         public List<FacturasEstadoCuenta> getFacturasEmployee()
         {
-            throw new NotImplementedException();
+            return Facturas("AND c.Empleado = @filtro", true);
         }
 
         public ImagesResponse getProductImages(string sku, string imagesOnDevice)
@@ -163,32 +211,48 @@ namespace TelleTo
 
         public List<Productos> getFullCatalogPricesByCustomer(string customerExternalId)
         {
-            return Consultar(db => Preciar(db, customerExternalId, db.Lista<Productos>(SelectProductos + "ORDER BY a.Codigo")));
+            return Consultar(db => Preciar(db, customerExternalId, db.Lista<Productos>(SelectProductos + "WHERE a.Activo = 1 ORDER BY a.Codigo")));
         }
 
         public Productos getPrecioArticulo(string sku, string externalId)
         {
-            return Consultar(db => Preciar(db, externalId, db.Lista<Productos>(SelectProductos + "AND a.Codigo = @sku", "@sku", sku))).FirstOrDefault();
+            return Consultar(db => Preciar(db, externalId, db.Lista<Productos>(SelectProductos + "WHERE a.Activo = 1 AND a.Codigo = @sku", "@sku", sku))).FirstOrDefault();
         }
 
         public FacturasVencidasCheckJSON checkFacturasVencidas(string clienteId)
         {
-            throw new NotImplementedException();
+            var plazo = Consultar(db => db.Escalar("SELECT Plazo FROM Cliente WHERE Codigo = @cliente", "@cliente", clienteId));
+            if (plazo == null)
+            {
+                return null;
+            }
+            var vencida = getFacturas(clienteId).FirstOrDefault(f => f.estado == "Vencida");
+            return new FacturasVencidasCheckJSON { facturasVencidas = vencida != null, plazo = Convert.ToInt32(plazo), diasVencida = vencida == null ? 0 : (int)vencida.diasPago - Convert.ToInt32(plazo), documento = vencida?.Id };
         }
 
         public List<OrderItemJSON> getOrderItems(string codigoPedido)
         {
-            throw new NotImplementedException();
+            return Consultar(db =>
+            {
+                var cliente = (string)db.Escalar("SELECT cliCod FROM Pedido WHERE Documento = @documento", "@documento", codigoPedido);
+                var items = db.Lista<OrderItemJSON>("SELECT IdItem AS Id, CantPedida AS Quantity, NombreArticulo AS Name, Total, PrecioLista AS SoldPrice, IdArticulo AS Sku FROM PedidoLinea WHERE Documento = @documento ORDER BY IdItem", "@documento", codigoPedido);
+                foreach (var item in items)
+                {
+                    item.CurrentPrice = PrecioCliente(db, cliente, item.Sku)?.Precio ?? 0;
+                    item.Diference = item.CurrentPrice - item.SoldPrice;
+                }
+                return items;
+            });
         }
 
         public string insertaPedidoRenvedor(string json)
         {
-            throw new NotImplementedException();
+            return insertaPedido(json);
         }
 
         public bool updateOrderDate(string consecutivo)
         {
-            throw new NotImplementedException();
+            return Consultar(db => db.Ejecutar("UPDATE Pedido SET Fecha = @ahora WHERE consecutivo = @consecutivo", "@ahora", DateTime.Now, "@consecutivo", consecutivo)) > 0;
         }
 
         public DescuentosPorProducto getDescuentoEspecial(string clienteId, string sku)
@@ -210,6 +274,25 @@ namespace TelleTo
         public bool checkCompraInternacionalStatus(string factura)
         {
             throw new NotImplementedException();
+        }
+
+        /// <summary>
+        /// The open invoices that filtro selects, oldest first, with the days since each was
+        /// issued and its state: "Vencida" past the customer's plazo, else "Vigente".
+        /// </summary>
+        private static List<FacturasEstadoCuenta> Facturas(string filtro, object valor)
+        {
+            return Consultar(db =>
+            {
+                var facturas = db.Lista<FacturasEstadoCuenta>("SELECT f.Codigo AS Id, f.Saldo, f.Total, f.Fecha AS CreatedDate, f.Pedido AS orderId, f.CodigoImpreso AS codigoImpreso, f.Subtotal, f.DescuentoPorc, f.ImpVentas, f.Descuento, c.Codigo AS ExternalId, c.Nombre AS Name, m.Codigo AS Currency, f.TipoCambio AS DocRate, m.Simbolo AS CurrencySymbol "
+                    + "FROM Factura f JOIN Cliente c ON c.Codigo = f.Cliente JOIN Moneda m ON m.Codigo = f.Moneda WHERE f.Saldo > 0 " + filtro + " ORDER BY f.Fecha", "@filtro", valor);
+                foreach (var factura in facturas)
+                {
+                    factura.diasPago = Math.Floor((DateTime.Now - factura.CreatedDate.Value).TotalDays);
+                    factura.estado = factura.diasPago > Convert.ToInt32(db.Escalar("SELECT Plazo FROM Cliente WHERE Codigo = @cliente", "@cliente", factura.ExternalId)) ? "Vencida" : "Vigente";
+                }
+                return facturas;
+            });
         }
 
         /// <summary>
