@@ -1,5 +1,5 @@
 -- The tables that the service reads and writes, for the MariaDB that stands in for the ERP's SQL Server.
-DROP TABLE IF EXISTS PedidoLinea, Pedido, LineaFactura, ImagenArticulo, DescuentoEspecial, DescuentoClienteGrupoProd, DecretoDetalleProducto, DecretoExoneracionCabecera,
+DROP TABLE IF EXISTS DetalleCompra, Compra, PedidoLinea, Pedido, LineaFactura, ImagenArticulo, DescuentoEspecial, DescuentoClienteGrupoProd, DecretoDetalleProducto, DecretoExoneracionCabecera,
     Precio, Articulo, UnidadMedida, Factura, Cliente, TipoCambio, Moneda;
 
 CREATE TABLE Moneda (
@@ -178,4 +178,26 @@ CREATE TABLE ImagenArticulo (
     Extension VARCHAR(10),
     PictureUrl VARCHAR(300),
     PRIMARY KEY (IdArticulo, Name)
+);
+
+CREATE TABLE Compra (
+    Documento VARCHAR(20) PRIMARY KEY,
+    Proveedor VARCHAR(20),
+    Fecha DATETIME,
+    Total DECIMAL(18,2)
+);
+
+CREATE TABLE DetalleCompra (
+    Documento VARCHAR(20),
+    NumeroLinea INT,
+    Sku VARCHAR(20),
+    CantidadPedida DECIMAL(18,2),
+    CantidadRecibida DECIMAL(18,2),
+    Costo DECIMAL(18,2),
+    Precio DECIMAL(18,2),
+    Impuesto DECIMAL(18,2),
+    Descuento DECIMAL(18,2),
+    Subtotal DECIMAL(18,2),
+    Moneda VARCHAR(3),
+    PRIMARY KEY (Documento, NumeroLinea)
 );

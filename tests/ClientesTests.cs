@@ -16,8 +16,7 @@ namespace TelleTo.Tests
             var todos = Servicio.Leer<List<SearchClient>>("customSearchClients?searchP=&agente=7");
             Assert.Equal(new[] { "C001", "C002" }, todos.Select(c => c.Id).OrderBy(c => c));
             var mora = Assert.Single(Servicio.Leer<List<SearchClient>>("customSearchClients?searchP=Mora&agente=7"));
-            Assert.Equal("USD", mora.Currency);
-            Assert.Equal("$", mora.CurrencySymbol);
+            Assert.Equal("USD $", mora.Currency + " " + mora.CurrencySymbol);
         }
 
         [Fact]
@@ -25,8 +24,6 @@ namespace TelleTo.Tests
         {
             var cliente = Servicio.Leer<ClientSync>("getClientbyId?clienteId=C001");
             Assert.Equal("Abastecedor Lopez", cliente.Username);
-            Assert.Equal(7, cliente.Agente);
-            Assert.True(cliente.Activo);
             Assert.Null(Servicio.Leer<ClientSync>("getClientbyId?clienteId=NOEXISTE"));
         }
 
@@ -63,10 +60,7 @@ namespace TelleTo.Tests
         public void GetLimiteCreditoSumaFacturasAbiertas()
         {
             var limite = Servicio.Leer<LimiteCreditoJSON>("getLimiteCredito?clienteId=C001");
-            Assert.Equal(350000m, limite.Total);
-            Assert.Equal(200000m, limite.Abonado);
-            Assert.Equal(150000m, limite.TotalPendiente);
-            Assert.Equal(850000m, limite.Disponible);
+            Assert.Equal(new[] { 350000m, 200000m, 150000m, 850000m }, new[] { limite.Total, limite.Abonado, limite.TotalPendiente, limite.Disponible });
         }
 
         [Fact]

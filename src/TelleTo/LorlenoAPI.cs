@@ -263,17 +263,26 @@ namespace TelleTo
 
         public ComprasDTO getCompras(DateTime fecha)
         {
-            throw new NotImplementedException();
+            return Consultar(db => new ComprasDTO
+            {
+                Compras = db.Lista<CompraDTO>("SELECT * FROM Compra WHERE Fecha >= @fecha ORDER BY Fecha", "@fecha", fecha),
+                LineasCompra = db.Lista<DetalleCompraDTO>("SELECT d.*, c.Proveedor FROM DetalleCompra d JOIN Compra c ON c.Documento = d.Documento WHERE c.Fecha >= @fecha ORDER BY d.Documento, d.NumeroLinea", "@fecha", fecha)
+            });
         }
 
         public ExoneracionesDTO getExoneraciones(string lastId)
         {
-            throw new NotImplementedException();
+            return Consultar(db => new ExoneracionesDTO
+            {
+                Exoneraciones = db.Lista<DecretoExoneracionCabecera>("SELECT * FROM DecretoExoneracionCabecera WHERE IdExoneracion > @ultimo ORDER BY IdExoneracion", "@ultimo", lastId ?? ""),
+                LineasExoneracion = db.Lista<ExoneracionDetalle>("SELECT IdExoneracion AS CodigoExoneracion, IdArticulo AS Sku, CreatedDate, LastModifiedDate FROM DecretoDetalleProducto WHERE IdExoneracion > @ultimo ORDER BY IdExoneracion, IdArticulo", "@ultimo", lastId ?? "")
+            });
         }
 
         public bool checkCompraInternacionalStatus(string factura)
         {
-            throw new NotImplementedException();
+            var faltante = Consultar(db => db.Escalar("SELECT MIN(CantidadRecibida - CantidadPedida) FROM DetalleCompra WHERE Documento = @documento", "@documento", factura));
+            return faltante != null && Convert.ToDecimal(faltante) >= 0;
         }
 
         /// <summary>
