@@ -287,21 +287,20 @@ namespace TelleTo
 
         /// <summary>
         /// The open invoices that filtro selects, oldest first, with the days since each was
-        /// issued and its state: "Vencida" past the customer's plazo, else "Vigente".
+        /// issued and its state: "Vencida" past the customer's plazo, else "Vigente". diasPago
+        /// holds the plazo, read with the invoice, until the days replace it.
         /// </summary>
         private static List<FacturasEstadoCuenta> Facturas(string filtro, object valor)
         {
-            return Consultar(db =>
+            var facturas = Consultar(db => db.Lista<FacturasEstadoCuenta>("SELECT f.Codigo AS Id, f.Saldo, f.Total, f.Fecha AS CreatedDate, f.Pedido AS orderId, f.CodigoImpreso AS codigoImpreso, f.Subtotal, f.DescuentoPorc, f.ImpVentas, f.Descuento, c.Codigo AS ExternalId, c.Nombre AS Name, m.Codigo AS Currency, f.TipoCambio AS DocRate, m.Simbolo AS CurrencySymbol, c.Plazo AS diasPago "
+                + "FROM Factura f JOIN Cliente c ON c.Codigo = f.Cliente JOIN Moneda m ON m.Codigo = f.Moneda WHERE f.Saldo > 0 " + filtro + " ORDER BY f.Fecha", "@filtro", valor));
+            foreach (var factura in facturas)
             {
-                var facturas = db.Lista<FacturasEstadoCuenta>("SELECT f.Codigo AS Id, f.Saldo, f.Total, f.Fecha AS CreatedDate, f.Pedido AS orderId, f.CodigoImpreso AS codigoImpreso, f.Subtotal, f.DescuentoPorc, f.ImpVentas, f.Descuento, c.Codigo AS ExternalId, c.Nombre AS Name, m.Codigo AS Currency, f.TipoCambio AS DocRate, m.Simbolo AS CurrencySymbol "
-                    + "FROM Factura f JOIN Cliente c ON c.Codigo = f.Cliente JOIN Moneda m ON m.Codigo = f.Moneda WHERE f.Saldo > 0 " + filtro + " ORDER BY f.Fecha", "@filtro", valor);
-                foreach (var factura in facturas)
-                {
-                    factura.diasPago = Math.Floor((DateTime.Now - factura.CreatedDate.Value).TotalDays);
-                    factura.estado = factura.diasPago > Convert.ToInt32(db.Escalar("SELECT Plazo FROM Cliente WHERE Codigo = @cliente", "@cliente", factura.ExternalId)) ? "Vencida" : "Vigente";
-                }
-                return facturas;
-            });
+                var plazo = factura.diasPago;
+                factura.diasPago = Math.Floor((DateTime.Now - factura.CreatedDate.Value).TotalDays);
+                factura.estado = factura.diasPago > plazo ? "Vencida" : "Vigente";
+            }
+            return facturas;
         }
 
         /// <summary>
